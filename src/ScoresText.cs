@@ -1,0 +1,25 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Copies GameController.Instance.scores into the Text on this GameObject every frame.
+/// </summary>
+public class ScoresText : MonoBehaviour
+{
+    Text txt;
+
+    void Awake()
+    {
+        txt = GetComponent<Text>();
+    }
+
+    void Update()
+    {
+        UpdSc();
+    }
+
+    public void UpdSc()
+    {
+        txt.text = GameController.Instance.scores.ToString();
+    }
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+
+public class ShowHideUrls : MonoBehaviour
+{
+    public GameObject[] menu;
+    public GameObject btn1;
+    public GameObject btn2;
+
+
+    bool b = false;
+
+    /// <summary>
+    /// Both buttons show while any menu object is active and hide otherwise, including when menu is
+    /// empty. SetActive is called only when the state changes.
+    /// </summary>
+    void Update()
+    {
+        b = false;
+        foreach (GameObject a in menu)
+        {
+            if (a.activeSelf)
+                b = true;
+        }
+        if (b)
+        {
+            if (!btn1.activeSelf)
+                btn1.SetActive(true);
+            if (!btn2.activeSelf)
+                btn2.SetActive(true);
+        }
+        else
+        {
+            if (btn1.activeSelf)
+                btn1.SetActive(false);
+            if (btn2.activeSelf)
+                btn2.SetActive(false);
+        }
+        
+    }
+}

@@ -203,7 +203,7 @@ public class PlayerData : MonoBehaviour
         // through ChangeHealth.
         UpdateHealth();
 
-        if (gameState == GameState.atGame)
+        if (gameState == GameState.Play)
         {
             if (useEnergy)
                 energyCurrent += energyRegenModifier;

@@ -1,0 +1,7 @@
+/// <summary>
+/// Play is the state at start; stats drain only in it.
+/// </summary>
+public enum GameState {
+	Play,
+	Pause
+}

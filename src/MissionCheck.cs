@@ -99,17 +99,17 @@ public class MissionCheck : MonoBehaviour
                 pointIndex++;
                 countOfMissions++;
                 pointIndex2=pointIndex2-cc;
-                pointIndex2 = pointIndex2 + pointCount[pointIndex];
-                cc=0;
+                pointIndex2 = pointIndex2 + pointCount[pointIndex - 1] - 1;
+                cc=-1;
             }
-            else if (cc == pointCount[pointIndex])
+            else if (cc == pointCount[pointIndex] - 1)
             {
                 spawnobjects[pointIndex].transform.position = spawnPoints[pointIndex2].transform.position;
                 pointIndex++;
                 countOfMissions++;
                 pointIndex2 = pointIndex2 - cc;
-                pointIndex2 = pointIndex2 + pointCount[pointIndex];
-                cc = 0;
+                pointIndex2 = pointIndex2 + pointCount[pointIndex - 1] - 1;
+                cc = -1;
             }
             cc++;
             pointIndex2++;

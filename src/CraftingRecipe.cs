@@ -1,0 +1,8 @@
+using System;
+
+[Serializable]
+public class CraftingRecipe {
+	public ItemType result;
+	public CraftingIngredient[] ingredients;
+	public RecipeList recList;
+}

@@ -45,6 +45,7 @@ namespace UnityEngine
 			objects.Clear(); routines.Clear(); invokes.Clear(); toDestroy.Clear();
 			pendingScene = null;
 			CurrentScene = name;
+			Console.WriteLine("[scene] " + name);
 			building = true;
 			try { build(); }
 			finally { building = false; }

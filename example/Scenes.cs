@@ -114,7 +114,7 @@ public static class Scenes
 		var prefabs = new Dictionary<ItemType, GameObject>();
 		foreach (ItemType t in Enum.GetValues(typeof(ItemType)))
 		{
-			GameObject o = Obj(t.ToString(), setup.gameObject);
+			GameObject o = Obj(t + "Stats", setup.gameObject);
 			ItemStats s;
 			float[] f;
 			if (food.TryGetValue(t, out f))
@@ -167,7 +167,7 @@ public static class Scenes
 		Loot("Rock1", 20, 0, ItemType.Stone);
 		Loot("Rock2", 20, 5, ItemType.Stone);
 		Loot("Fish", 30, 0, ItemType.Fish);
-		LootItem water = Loot("Water", 0, 40, ItemType.Bottle);
+		LootItem water = Loot("Lake", 0, 40, ItemType.Bottle);
 		water.IsWater = true;
 		water.isFinite = false;
 		water.transform.position = new Vector3(0, -3, 40);
@@ -296,7 +296,7 @@ public static class Scenes
 		Add<Scrollbar>("Scrollbar", inventory).gameObject.AddComponent<LateUpdateScale>();
 
 		GameObject boxPanel = Obj("BoxPanel", ui);
-		GameObject boxContents = Obj("Box", boxPanel);
+		GameObject boxContents = Obj("BoxContents", boxPanel);
 		boxContents.AddComponent<GridLayoutGroup>();
 		boxContents.AddComponent<Box_pack>().itemPrefab = item;
 		GameObject boxBackpack = Obj("BoxBackpack", boxPanel);

@@ -42,6 +42,13 @@ public static class Scenes
 		return i;
 	}
 
+	static T Panel<T>(string name, GameObject parent) where T : InventoryPanel
+	{
+		GameObject go = Obj(name, parent);
+		go.AddComponent<GridLayoutGroup>();
+		return go.AddComponent<T>();
+	}
+
 	static GameObject Place(GameObject go, float x, float y, float z)
 	{
 		go.transform.position = new Vector3(x, y, z);
@@ -250,9 +257,7 @@ public static class Scenes
 		gc.Slider = Obj("Slider", playing);
 		gc.Slider.transform.localScale = Vector3.zero;
 		gc.CookButton = Label("CookButton", playing, "Cook").gameObject;
-		GameObject hot = Obj("HotPanel", playing);
-		hot.AddComponent<GridLayoutGroup>();
-		hot.AddComponent<InventoryHotPanel>();
+		Panel<InventoryHotPanel>("HotPanel", playing);
 		gc.lootJournal = Obj("Journal", gui).AddComponent<LootJournal>();
 		Label("Text", gc.lootJournal.gameObject);
 		gc.joy = Add<Canvas>("Joystick", gui).gameObject;
@@ -261,12 +266,8 @@ public static class Scenes
 		pd.redEffectAnimator = Add<Animator>("RedEffect", gui);
 
 		GameObject inventory = Obj("InventoryPanel", ui);
-		GameObject backpack = Obj("Backpack", inventory);
-		backpack.AddComponent<GridLayoutGroup>();
-		backpack.AddComponent<InventoryBackpack>().itemPrefab = item;
-		GameObject equipped = Obj("Equipped", inventory);
-		equipped.AddComponent<GridLayoutGroup>();
-		equipped.AddComponent<InventoryEquipped>();
+		Panel<InventoryBackpack>("Backpack", inventory).itemPrefab = item;
+		Panel<InventoryEquipped>("Equipped", inventory);
 		GameObject armour = Obj("Armour", inventory);
 		ArmoryItemSprite[] slots = new ArmoryItemSprite[5];
 		string[] slotNames = { "Head", "Body", "Hands", "Lags", "Steps" };
@@ -296,12 +297,8 @@ public static class Scenes
 		Add<Scrollbar>("Scrollbar", inventory).gameObject.AddComponent<LateUpdateScale>();
 
 		GameObject boxPanel = Obj("BoxPanel", ui);
-		GameObject boxContents = Obj("BoxContents", boxPanel);
-		boxContents.AddComponent<GridLayoutGroup>();
-		boxContents.AddComponent<Box_pack>().itemPrefab = item;
-		GameObject boxBackpack = Obj("BoxBackpack", boxPanel);
-		boxBackpack.AddComponent<GridLayoutGroup>();
-		boxBackpack.AddComponent<InventoryBackpackBox>().itemPrefab = item;
+		Panel<Box_pack>("BoxContents", boxPanel).itemPrefab = item;
+		Panel<InventoryBackpackBox>("BoxBackpack", boxPanel).itemPrefab = item;
 
 		gc.tutor = Label("Tutor", ui, "How to play", false).gameObject;
 		gc.intro = Label("Intro", ui, "Intro", false).gameObject;

@@ -17,12 +17,7 @@ public class InventoryBackpack : InventoryPanel {
 	public GameObject itemPrefab;
 
 	public void UpdateItemCount (ItemType type, int count) {
-		if (itemsDictionary.ContainsKey(type)) {
-			itemsDictionary[type].count = count;
-			if (count <= 0) {
-				RemoveStack(type);
-			}
-		} else if (count > 0) {
+		if (!SetCount(type, count) && count > 0) {
 			CreateItem(itemPrefab, type, count);
 		}
 	}

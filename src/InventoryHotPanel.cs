@@ -19,11 +19,6 @@ public class InventoryHotPanel : InventoryPanel {
 	}
 
 	public void UpdateItemCount (ItemType type, int count) {
-		if (itemsDictionary.ContainsKey(type)) {
-			itemsDictionary[type].count = count;
-			if (count <= 0) {
-				RemoveStack(type);
-			}
-		}
+		SetCount(type, count);
 	}
 }

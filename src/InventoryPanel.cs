@@ -59,6 +59,20 @@ public class InventoryPanel : MonoBehaviour {
 		}
 	}
 
+	/// <summary>
+	/// Sets the count of an existing stack, removing it at zero; false when there is no such stack.
+	/// </summary>
+	protected bool SetCount (ItemType type, int count) {
+		if (!itemsDictionary.ContainsKey(type)) {
+			return false;
+		}
+		itemsDictionary[type].count = count;
+		if (count <= 0) {
+			RemoveStack(type);
+		}
+		return true;
+	}
+
 	protected virtual void RemoveStack (ItemType type) {
 		Destroy(itemsDictionary[type].gameObject);
 		itemsDictionary.Remove(type);

@@ -187,6 +187,7 @@ public static class Scenes
 		box.own = true;
 		LootItem crate = Loot("Crate", 50, 10, ItemType.HealthPack);
 		crate.doDestroyObject = false;
+		crate.lootsCount = 2;
 		SpawnItems flowers = Add<SpawnItems>("Flowers");
 		flowers.respawnTimerBase = 2;
 		flowers.randomModifier = 1;

@@ -24,7 +24,7 @@ public class InventoryItem : MonoBehaviour {
 	/// as its usingType says.
 	/// </summary>
 	public void ItemClick () {
-		if (parentInventory == Box_pack.Instance) {
+		if (parentInventory is Box_pack) {
 			InventoryBackpackBox.Instance.UpdateItemCount(type, 1);
 			if (GameController.Instance.canloot) {
 				Box_pack.Instance.RemoveItem(type);

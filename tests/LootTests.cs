@@ -116,16 +116,20 @@ public class LootTests : Play
 	[Fact]
 	public void LootSourcesRollRefreshAndComeBack()
 	{
-		Load();
-		foreach (CraftingIngredient c in Get<LootItem>("Crate").whatToLoot.Where(c => c.count > 0))
+		CraftingIngredient[] rolled = { };
+		for (int seed = 2; rolled.Length == 0; seed++)
+		{
+			UnityEngine.Random.InitState(seed);
+			Load();
+			rolled = Get<LootItem>("Crate").whatToLoot.Where(c => c.count > 0).ToArray();
+		}
+		foreach (CraftingIngredient c in rolled)
 		{
 			Assert.InRange(c.count, 1, 2);
 			Assert.NotEqual(ItemType.HealthPack, c.type);
 			Assert.Contains(ItemsSetup.Instance.itemsDictionary[c.type].usingType, new[] { ItemUsingType.None, ItemUsingType.Eat });
 		}
-		LootItem tree = Get<LootItem>("Tree1");
-		tree.lootsCount = 2;
-		LootItem refreshing = Object.Instantiate(tree);
+		LootItem refreshing = Get<LootItem>("Crate");
 		refreshing.canLoot = false;
 		Frames(200);
 		Assert.False(refreshing.canLoot);

@@ -51,11 +51,7 @@ public class InventoryPanel : MonoBehaviour {
 	/// </summary>
 	public virtual void RemoveItem (ItemType type) {
 		if (itemsDictionary.ContainsKey(type)) {
-			InventoryItem item = itemsDictionary[type];
-			item.count -= 1;
-			if (item.count <= 0) {
-				RemoveStack(type);
-			}
+			SetCount(type, itemsDictionary[type].count - 1);
 		}
 	}
 

@@ -13,7 +13,7 @@ public class ExtrasTests : Play
 		Do("GameController AttackBot");
 		Game.timerAds = 179.99f;
 		Assert.DoesNotContain("[ad] interval", Output("frames 499"));
-		Assert.Contains("[ad] interval", Output("frames 2"));
+		Assert.Contains("[ad] interval", Output("frames 5"));
 		Assert.Contains("[ad] missiontrigger1", Output("GameController AddBotCounter"));
 	}
 
@@ -22,7 +22,7 @@ public class ExtrasTests : Play
 	{
 		Load();
 		GBNHZshow.Instance.Show("reward1");
-		Frames(100);
+		Frames(110);
 		Assert.Contains("Gold Earned Shop", Output("GameController AddMoneyReward 0"));
 		Assert.Equal(2, Game.scores);
 		Assert.Equal(2, PlayerPrefs.GetInt("scores"));

@@ -559,7 +559,7 @@ LANRIDORFlurry.Instance.pSetEventStr ("Close Craft");
 				}
 				else LootTheItem(loot);
 				SetPause(false);
-				if(!loot.IsWater) Destroy(loot.gameObject);
+				if(!loot.IsWater) { if(loot.parentSI != null) loot.parentSI.SetActive(false); else Destroy(loot.gameObject); }
 				btnLoot.SetActive(false);
 			}
 			else
@@ -585,7 +585,7 @@ LANRIDORFlurry.Instance.pSetEventStr ("Close Craft");
 			{
 				if(lootsInRange.Contains(collider)) lootsInRange.Remove(collider);
 				// Bottles are excluded from this second destroy.
-				if(loot != null && loot.doDestroyObject && loot.type != ItemType.Bottle) Destroy(collider.gameObject);
+				if(loot != null && loot.doDestroyObject && loot.type != ItemType.Bottle) { if(loot.parentSI != null) loot.parentSI.SetActive(false); else Destroy(collider.gameObject); }
 				
 			}
 			

@@ -116,11 +116,10 @@ public class InventoryBackpackBox : InventoryPanel {
             item = new InventoryItem();
         }
         if (GameController.Instance.canloot) {
-            // On success the same total is mirrored into the backpack and the item is marked with
-            // the Poot use type.
+            // On success the same total is mirrored into the backpack and the box's stack is marked
+            // with the Poot use type.
             InventoryBackpack.Instance.UpdateItemCount(type, item.count);
             item.usingType = ItemUsingType.Poot;
-            item.itemStats.usingType = ItemUsingType.Poot;
         }
     }
 
@@ -155,7 +154,6 @@ public class InventoryBackpackBox : InventoryPanel {
 			AddItemButton(item);
 		}
 		item.usingType = ItemUsingType.Poot;
-        item.itemStats.usingType = ItemUsingType.Poot;
     }
 	public void GatherAllitem()
 	{
@@ -199,7 +197,7 @@ public class InventoryBackpackBox : InventoryPanel {
 		
 		foreach (var type in toUpdate) {
 			var count = GameController.Instance.playerData.counterGathered[(int)type];
-			UpdateItemCount(type, count);
+			UpdateItemCount(type, count, true);
 		}
 	}
 }

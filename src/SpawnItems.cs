@@ -18,6 +18,7 @@ public class SpawnItems : MonoBehaviour
     {
         _respawnTimer = respawnTimerBase;
         LootItem thisLootItem = itemGO.GetComponent<LootItem>();
+        thisLootItem.parentSI = this;
 	}
 
     void Update()

@@ -95,8 +95,17 @@ public class LootTests : Play
 		Do("GameController LootTheItem Wood", "enter Box", "GameController LootTheItem");
 		Data.counterGathered[(int)ItemType.Wood] = 4;
 		Do("BoxBackpack UpdateItemsCount");
-		Assert.Equal(5, Count(InventoryBackpackBox.Instance, ItemType.Wood));
-		Assert.Equal(5, Count(ItemType.Wood));
+		Assert.Equal(4, Count(InventoryBackpackBox.Instance, ItemType.Wood));
+		Assert.Equal(1, Count(ItemType.Wood));
+	}
+
+	[Fact]
+	public void AfterABoxVisitANewStackIsStillUsed()
+	{
+		Load();
+		Do("GameController LootTheItem Bottle", "enter Box", "GameController LootTheItem", "GameController poot2backpack", "FPSController CloseInventory");
+		Do("Backpack/BottleItem ItemClick", "GameController LootTheItem Bottle", "Backpack/BottleItem ItemClick");
+		Assert.Equal(0, Count(ItemType.Bottle));
 	}
 
 	[Fact]
@@ -135,9 +144,10 @@ public class LootTests : Play
 		Assert.False(refreshing.canLoot);
 		Frames(100);
 		Assert.True(refreshing.canLoot);
-		Do("Flowers SetActive false");
+		Do("enter Flower", "GameController LootTheItem");
 		Assert.False(Find("Flower").activeSelf);
 		Frames(101);
-		Assert.True(Find("Flower").activeSelf);
+		Do("enter Flower", "GameController LootTheItem");
+		Assert.Equal(2, Count(ItemType.Flower));
 	}
 }

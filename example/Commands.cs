@@ -27,7 +27,7 @@ public static class Commands
 		if (w[0] == "show")
 		{
 			GameObject root = Find(w.Length > 1 ? w[1] : "UI");
-			if (root == null || !root.activeInHierarchy) Console.WriteLine(root == null ? "nothing is named " + w[1] : w[1] + " is not shown");
+			if (root == null || !Shown(root)) Console.WriteLine(root == null ? "nothing is named " + w[1] : w[1] + " is not shown");
 			else
 			{
 				Transform top = root.transform;
@@ -56,8 +56,8 @@ public static class Commands
 			if (w[0] == "enter") player.transform.position = go.transform.position;
 			if (!EngineHost.Trigger(player, go, w[0] == "enter")) Console.WriteLine(name + " has no trigger");
 		}
-		else if (w.Length < 2 || !Call(go, w[1], w.Length > 2 ? w[2] : null))
-			Console.WriteLine("no method " + (w.Length > 1 ? w[1] : "") + " on " + name);
+		else if (w.Length < 2 || !Call(go, w[1], w.Length > 2 ? w[2] : null) && !Field(go, w[1], w.Length > 2 ? w[2] : null))
+			Console.WriteLine("no method or field " + (w.Length > 1 ? w[1] : "") + " on " + name);
 	}
 
 	// An active object by name (a "(Clone)" suffix may be left out) or by an "A/B" path; else an inactive one.
@@ -93,6 +93,21 @@ public static class Commands
 		return false;
 	}
 
+	// The inspector's part: a public field of that name on a component is set to the argument, or printed.
+	static bool Field(GameObject go, string name, string arg)
+	{
+		foreach (Component c in go.GetComponents<Component>())
+		{
+			FieldInfo f = c.GetType().GetField(name);
+			object value = null;
+			if (f == null || (arg != null && !Convert(arg, f.FieldType, out value))) continue;
+			if (arg != null) f.SetValue(c, value);
+			else Console.WriteLine(c.GetType().Name + "." + name + " = " + System.Convert.ToString(f.GetValue(c), CultureInfo.InvariantCulture));
+			return true;
+		}
+		return false;
+	}
+
 	static bool Convert(object arg, Type type, out object value)
 	{
 		value = arg;
@@ -120,7 +135,15 @@ public static class Commands
 		for (int i = 0; i < go.transform.childCount; i++)
 		{
 			GameObject child = go.transform.GetChild(i).gameObject;
-			if (child.activeSelf && child.transform.localScale.x != 0) Show(child, indent + "  ", world);
+			if (Shown(child)) Show(child, indent + "  ", world);
 		}
+	}
+
+	// Shown: it and its parents are active, not scaled to nothing, and no disabled Canvas holds it.
+	static bool Shown(GameObject go)
+	{
+		Canvas canvas = go.GetComponent<Canvas>();
+		return go.activeSelf && go.transform.localScale.x != 0 && (canvas == null || canvas.enabled)
+			&& (go.transform.parent == null || Shown(go.transform.parent.gameObject));
 	}
 }

@@ -99,11 +99,9 @@ public static class Scenes
 		player.tag = "Player";
 		PlayerController playerController = player.AddComponent<PlayerController>();
 		WeaponController weapons = player.AddComponent<WeaponController>();
-		weapons.weapons = new WeaponController.Weapon[] {
-			new WeaponController.Weapon { type = ItemType.Fists },
-			new WeaponController.Weapon { type = ItemType.Club },
-			new WeaponController.Weapon { type = ItemType.Bow, ammunition = ItemType.Arrow, bulletsMagSize = 1 },
-		};
+		weapons.weapons = weaponItems.Select(t => new WeaponController.Weapon { type = t }).ToArray();
+		weapons.weapons[Array.IndexOf(weaponItems, ItemType.Bow)].ammunition = ItemType.Arrow;
+		weapons.weapons[Array.IndexOf(weaponItems, ItemType.Bow)].bulletsMagSize = 1;
 		GameObject camera = Obj("Camera", player);
 		camera.transform.localPosition = new Vector3(0, 0.8f, 0);
 		UnderwaterCamera underwater = camera.AddComponent<UnderwaterCamera>();
@@ -251,6 +249,7 @@ public static class Scenes
 		pd.WeaponStats = Label("WeaponStats", playing);
 		Label("Scores", playing).gameObject.AddComponent<ScoresText>();
 		gc.save = Label("Save", playing, "Saved");
+		gc.save.enabled = false;
 		gc.btnLoot = Label("BtnLoot", playing, "Loot", false).gameObject;
 		gc.btnSleep = Label("BtnSleep", playing, "Sleep", false).gameObject;
 		gc.btnCreator = Label("BtnCreator", playing, "Build").gameObject;

@@ -134,7 +134,8 @@ namespace UnityEngine
 
 		// ---- the engine's side ----
 
-		internal static string SceneName(int index) { return scenes[index].Key; }
+		internal static string SceneName(int index) { return index >= 0 && index < scenes.Count ? scenes[index].Key : null; }
+		internal static int SceneNumber(string name) { return scenes.FindIndex(s => s.Key == name); }
 
 		internal static IEnumerable<GameObject> Live() { return objects.Where(o => !o.destroyed).ToList(); }
 

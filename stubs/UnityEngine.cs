@@ -283,8 +283,18 @@ namespace UnityEngine
 	public static class Application
 	{
 		// The host loads the scene once the current frame or action is over.
-		public static void LoadLevel(string name) { EngineHost.pendingScene = name; }
-		public static void LoadLevel(int index) { EngineHost.pendingScene = EngineHost.SceneName(index); }
+		// As Unity, a scene that is not there is logged as an error and the current one stays.
+		public static void LoadLevel(string name)
+		{
+			if (EngineHost.SceneNumber(name) < 0) Console.WriteLine("Error: no scene is named " + name);
+			else EngineHost.pendingScene = name;
+		}
+
+		public static void LoadLevel(int index)
+		{
+			if (EngineHost.SceneName(index) == null) Console.WriteLine("Error: no scene has the number " + index);
+			else EngineHost.pendingScene = EngineHost.SceneName(index);
+		}
 	}
 
 	public struct RaycastHit

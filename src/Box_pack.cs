@@ -31,7 +31,7 @@ public class Box_pack : InventoryPanel {
 				itemsDictionary[type[i]].count += count[i];
 			} else if (CurrentSize < MaxSize) {
 				CurrentSize++;
-				CreateItem(itemPrefab, type[i], count[i]).usingType = ItemUsingType.None;
+				CreateItem(itemPrefab, type[i], count[i]);
 			} else {
 				GameController.Instance.canloot = false;
 			}

@@ -245,10 +245,9 @@ namespace UnityEngine
 			invokes.Add(new Repeat { owner = owner, method = method, next = Time.time + time, rate = rate });
 		}
 
-		internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator e)
+		internal static void StartCoroutine(MonoBehaviour owner, IEnumerator e)
 		{
 			Step(new Routine { owner = owner, e = e });
-			return new Coroutine();
 		}
 
 		static void Step(Routine r)

@@ -51,7 +51,7 @@ public class CraftAndUseTests : Play
 	}
 
 	[Fact]
-	public void CookingFriesMeatOnlyWhereOneCanCook()
+	public void CookingFriesMeatOnlyWhileCanCookIsSet()
 	{
 		Load();
 		Give(ItemType.Meat, ItemType.Meat);

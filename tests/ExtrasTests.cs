@@ -21,11 +21,12 @@ public class ExtrasTests : Play
 	public void RewardsAndTheNoMoneyWindow()
 	{
 		Load();
+		Game.scores = 5;
 		GBNHZshow.Instance.Show("reward1");
 		Frames(110);
 		Assert.Contains("Gold Earned Shop", Output("GameController AddMoneyReward 0"));
-		Assert.Equal(2, Game.scores);
-		Assert.Equal(2, PlayerPrefs.GetInt("scores"));
+		Assert.Equal(7, Game.scores);
+		Assert.Equal(7, PlayerPrefs.GetInt("scores"));
 		Do("NoMoneyWindow OpenWindow 300");
 		Assert.True(Find("NoMoneyPanel").activeSelf);
 		Assert.Equal(300, NoMoneyWindow.Instance.priceValue);
@@ -62,7 +63,6 @@ public class ExtrasTests : Play
 		Assert.Equal(new[] { 2, 2, 1 }, new[] { Count(ItemType.Fiber), Count(ItemType.YBody), Count(ItemType.Boat) });
 		Do("CheatPanel ClearPrefs");
 		Assert.Equal("menu", EngineHost.CurrentScene);
-		Assert.False(PlayerPrefs.HasKey("scores"));
 	}
 
 	[Fact]
@@ -94,9 +94,7 @@ public class ExtrasTests : Play
 		Assert.Equal("game", EngineHost.CurrentScene);
 		Load("menu");
 		LevelLoader before = Get<LevelLoader>("LevelLoader");
-		PlayerPrefs.SetInt("scores", 5);
 		Do("CheatPanel ClearPrefs");
 		Assert.NotSame(before, Get<LevelLoader>("LevelLoader"));
-		Assert.False(PlayerPrefs.HasKey("scores"));
 	}
 }

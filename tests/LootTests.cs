@@ -34,13 +34,15 @@ public class LootTests : Play
 	public void AFullBackpackTakesNoNewKind()
 	{
 		Load();
-		Do("GameController LootTheItem Stone");
+		Do("GameController LootTheItem Bottle");
 		Data.InventoryMaxSize = Data.InventorySize;
-		Do("enter Tree1", "GameController LootTheItem", "GameController LootTheItem Stone");
+		Do("enter Tree1", "GameController LootTheItem", "GameController LootTheItem Bottle");
 		Assert.Equal(0, Count(ItemType.Wood));
-		Assert.Equal(2, Count(ItemType.Stone));
+		Assert.Equal(2, Count(ItemType.Bottle));
 		Do("GameController LootTheItem Iron");
 		Assert.Contains("Can`t loot", Game.lootJournal.text.text);
+		Do("Backpack/BottleItem ItemClick", "Backpack/BottleItem ItemClick", "GameController LootTheItem Iron");
+		Assert.Equal(1, Count(ItemType.Iron));
 	}
 
 	[Fact]
@@ -86,6 +88,8 @@ public class LootTests : Play
 		Do("BoxBackpack/WoodItem ItemClick");
 		Assert.Equal(1, Count(ItemType.Wood));
 		Assert.Equal(0, Count(Box_pack.Instance, ItemType.Wood));
+		Do("BoxContents/RopeItem ItemClick", "BoxBackpack/WoodItem ItemClick");
+		Assert.Equal(1, Count(Box_pack.Instance, ItemType.Wood));
 	}
 
 	[Fact]

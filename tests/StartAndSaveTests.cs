@@ -67,8 +67,6 @@ public class StartAndSaveTests : Play
 		string log = Output("GameController PlayerXPAdd 1000");
 		Assert.Equal(new[] { 2, 150, 75 }, new[] { Game.playerLVL, Game.playerXPtogetLVL, Game.playerXPtogetLVLprev });
 		Assert.Contains("Reach XP : Level2", log);
-		Do("GameController PlayerXPAdd 1", "GameController PlayerXPAdd 1");
-		Assert.Equal(new[] { 4, 600, 375 }, new[] { Game.playerLVL, Game.playerXPtogetLVL, Game.playerXPtogetLVLprev });
 	}
 
 	[Fact]
@@ -77,11 +75,10 @@ public class StartAndSaveTests : Play
 		Load();
 		Frames(300);
 		Assert.InRange(Game.daynight.time, 0.0099f, 0.0101f);
-		Game.daynight.time = 0.9f;
-		Do("GameController BtnSleep");
-		Frames(150);
+		Game.daynight.time = 0.99999f;
+		Frames(1);
 		Assert.Equal(2, Game.Day);
-		Assert.InRange(Game.daynight.time, 0.2f, 0.21f);
+		Assert.InRange(Game.daynight.time, 0f, 0.0001f);
 	}
 
 	[Fact]

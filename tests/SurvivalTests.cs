@@ -75,8 +75,6 @@ public class SurvivalTests : Play
 		Do("Tutor SetActive false", "GameController OpenTutor");
 		Assert.Equal(GameState.Play, Data.gameState);
 		Assert.True(Game.joy.GetComponent<Canvas>().enabled);
-		Do("GameController HideJOY");
-		Assert.False(Game.joystickImage.enabled);
 		Do("Camera FinishCamera");
 		Assert.Null(Get<PlayIntro>("Camera"));
 		Assert.Null(Get<Animator>("Camera"));

@@ -135,15 +135,20 @@ public static class Commands
 		for (int i = 0; i < go.transform.childCount; i++)
 		{
 			GameObject child = go.transform.GetChild(i).gameObject;
-			if (Shown(child)) Show(child, indent + "  ", world);
+			if (ShownHere(child)) Show(child, indent + "  ", world);
 		}
 	}
 
-	// Shown: it and its parents are active, not scaled to nothing, and no disabled Canvas holds it.
+	// Shown: it and its parents are shown here.
 	static bool Shown(GameObject go)
 	{
+		return ShownHere(go) && (go.transform.parent == null || Shown(go.transform.parent.gameObject));
+	}
+
+	// Shown here: active, not scaled to nothing, and not a disabled Canvas.
+	static bool ShownHere(GameObject go)
+	{
 		Canvas canvas = go.GetComponent<Canvas>();
-		return go.activeSelf && go.transform.localScale.x != 0 && (canvas == null || canvas.enabled)
-			&& (go.transform.parent == null || Shown(go.transform.parent.gameObject));
+		return go.activeSelf && go.transform.localScale.x != 0 && (canvas == null || canvas.enabled);
 	}
 }

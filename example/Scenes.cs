@@ -100,8 +100,9 @@ public static class Scenes
 		PlayerController playerController = player.AddComponent<PlayerController>();
 		WeaponController weapons = player.AddComponent<WeaponController>();
 		weapons.weapons = weaponItems.Select(t => new WeaponController.Weapon { type = t }).ToArray();
-		weapons.weapons[Array.IndexOf(weaponItems, ItemType.Bow)].ammunition = ItemType.Arrow;
-		weapons.weapons[Array.IndexOf(weaponItems, ItemType.Bow)].bulletsMagSize = 1;
+		WeaponController.Weapon bow = weapons.weapons[Array.IndexOf(weaponItems, ItemType.Bow)];
+		bow.ammunition = ItemType.Arrow;
+		bow.bulletsMagSize = 1;
 		GameObject camera = Obj("Camera", player);
 		camera.transform.localPosition = new Vector3(0, 0.8f, 0);
 		UnderwaterCamera underwater = camera.AddComponent<UnderwaterCamera>();

@@ -534,6 +534,13 @@ LANRIDORFlurry.Instance.pSetEventStr ("Close Craft");
 	}
 
 
+	// A looted item that a SpawnItems brings back is only turned off, for it to count down; any other is destroyed.
+	void RemoveLooted(LootItem loot)
+	{
+		if(loot.parentSI != null) loot.parentSI.SetActive(false);
+		else Destroy(loot.gameObject);
+	}
+
 	public void LootTheItem()
 	{
 		// Colliders destroyed while in range become null entries, so they are filtered out before
@@ -559,7 +566,7 @@ LANRIDORFlurry.Instance.pSetEventStr ("Close Craft");
 				}
 				else LootTheItem(loot);
 				SetPause(false);
-				if(!loot.IsWater) { if(loot.parentSI != null) loot.parentSI.SetActive(false); else Destroy(loot.gameObject); }
+				if(!loot.IsWater) RemoveLooted(loot);
 				btnLoot.SetActive(false);
 			}
 			else
@@ -585,7 +592,7 @@ LANRIDORFlurry.Instance.pSetEventStr ("Close Craft");
 			{
 				if(lootsInRange.Contains(collider)) lootsInRange.Remove(collider);
 				// Bottles are excluded from this second destroy.
-				if(loot != null && loot.doDestroyObject && loot.type != ItemType.Bottle) { if(loot.parentSI != null) loot.parentSI.SetActive(false); else Destroy(collider.gameObject); }
+				if(loot != null && loot.doDestroyObject && loot.type != ItemType.Bottle) RemoveLooted(loot);
 				
 			}
 			

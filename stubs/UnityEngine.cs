@@ -278,8 +278,9 @@ namespace UnityEngine
 
 		public static void LoadLevel(int index)
 		{
-			if (EngineHost.SceneName(index) == null) Console.WriteLine("Error: no scene has the number " + index);
-			else EngineHost.pendingScene = EngineHost.SceneName(index);
+			string name = EngineHost.SceneName(index);
+			if (name == null) Console.WriteLine("Error: no scene has the number " + index);
+			else EngineHost.pendingScene = name;
 		}
 	}
 

@@ -566,8 +566,8 @@ LANRIDORFlurry.Instance.pSetEventStr ("Close Craft");
 				}
 				else LootTheItem(loot);
 				SetPause(false);
-				if(!loot.IsWater) RemoveLooted(loot);
-				btnLoot.SetActive(false);
+				if(!loot.IsWater && canloot) RemoveLooted(loot);
+				if(canloot) btnLoot.SetActive(false);
 			}
 			else
 			{

@@ -80,9 +80,9 @@ public class InventoryBackpackBox : InventoryPanel {
 		InventoryItem item;
 		if (itemsDictionary.ContainsKey(type)) {
 			item = itemsDictionary[type];
-			// A zero or negative count removes the entry, but the count is still changed
-			// afterwards on the destroyed item.
-			if (count<=0) {
+			// A count that takes the stack to zero or below removes the entry; the new total
+			// still goes to the backpack.
+			if (item.count+count<=0) {
                 itemsDictionary.Remove(type);
                 Destroy(item.gameObject);
             }
@@ -173,12 +173,12 @@ public class InventoryBackpackBox : InventoryPanel {
 	}
 	
 	/// <summary>
-	/// Reads counterGathered by item index, where index i is the ItemType value i; only the first n
-	/// indices are checked, n being the current entry count.
+	/// Reads counterGathered by item index, where index i is the ItemType value i; every index is
+	/// checked.
 	/// </summary>
 	public void UpdateItemsCount()
 	{
-		int n = itemsDictionary.Count;
+		int n = GameController.Instance.playerData.counterGathered.Count;
 		
 		List<ItemType> newItems = new List<ItemType>();
 		for (int i = 0; i < n ; i++) 

@@ -75,10 +75,12 @@ public class LootJournal : MonoBehaviour {
     }
 
     /// <summary>
-    /// Refreshes at once so the new line shows without waiting for the next tick.
+    /// Refreshes at once so the new line shows without waiting for the next tick; the refresh ages
+    /// no line.
     /// </summary>
     public void AddText(string str) {
         messages.Add(new LootMessage(str, baseTime));
+        foreach (LootMessage message in messages) message.time += slowUpdateRate;
         SlowUpdate();
     }
 }

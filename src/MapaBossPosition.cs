@@ -19,6 +19,9 @@ public class MapaBossPosition : MonoBehaviour {
 	}
 	void OnEnable()
 	{
+		// A marker is enabled while it is instantiated, before Start runs and before its boss is given.
+		tr = transform;
+		if (BotTrp == null) return;
 		// Map position is world * k + c; with the defaults a boss at world X 100 lands at 100 *
 		// -0.5447 - 88, about -142.5.
 		tr.localPosition = new Vector3((BotTrp.position.x * kx + cx), (BotTrp.position.z * ky + cy),0);

@@ -141,6 +141,7 @@ public class MissionController : MonoBehaviour
             g = Instantiate(botBossHerbivory, spawnPoints[point].transform.position + new Vector3(0, 1, 0), Quaternion.Euler(new Vector3(0, Random.Range(0, 359), 0))); //спавнишь
             GameObject map1 = Instantiate(map);
             map1.GetComponent<MapaBossPosition>().BotTrp = g.transform;
+            map1.transform.parent = Mapa;
         }
     }
 

@@ -56,9 +56,8 @@ public class RecipeDetails : MonoBehaviour {
 	}
 
 	public void UpdateCount() {
-		// Assumes there are at least as many rows as recipe ingredients; fewer rows would index
-		// past the array.
-		for (int i = 0; i < recipe.ingredients.Length; i++) {
+		// Only the ingredients that have a row are shown and counted.
+		for (int i = 0; i < recipe.ingredients.Length && i < ingredients.Length; i++) {
 			ingredients[i].UpdateCount();
 		}
 	}
@@ -74,7 +73,7 @@ public class RecipeDetails : MonoBehaviour {
 
     /// <summary>
     /// Crafting needs a free backpack slot unless the result already has a stack there, and every
-    /// ingredient row must report enough.
+    /// ingredient must have a row that reports enough.
     /// </summary>
     public bool CheckCanCraft()
     {
@@ -96,7 +95,7 @@ public class RecipeDetails : MonoBehaviour {
         // available space.
         for (int i = 0; i < recipe.ingredients.Length; i++)
         {
-            if (!ingredients[i].isEnough)
+            if (i >= ingredients.Length || !ingredients[i].isEnough)
             {
                 b = false;
                 break;

@@ -43,6 +43,9 @@ public class CraftAndUseTests : Play
 		Data.InventoryMaxSize = Data.InventorySize;
 		Do("RecipesWindow/Recipes/CampfireRecipeItem ItemClick", "RecipeDetails Craft");
 		Assert.Equal(new[] { 0, 2, 1 }, new[] { Count(ItemType.Campfire), Count(ItemType.Wood), Count(ItemType.Stone) });
+		CraftingIngredient wood = new CraftingIngredient { type = ItemType.Wood, count = 1 };
+		RecipeDetails.Instance.Set(new CraftingRecipe { result = ItemType.Rope, ingredients = new[] { wood, wood, wood, wood } });
+		Assert.Equal(Color.red, RecipeDetails.Instance.CraftButton.color);
 		Do("RecipesWindow changeReclist workshop");
 		Assert.Equal("BWall BBed Axe", string.Join(" ", RecipesWindow.Instance.recipeItems.Select(r => r.craftingRecipe.result)));
 		string log = Output("GameController EnterCloseCraft true", "GameController CloseCraft", "GameController CloseCraft");

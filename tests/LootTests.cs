@@ -36,7 +36,10 @@ public class LootTests : Play
 		Load();
 		Do("GameController LootTheItem Bottle");
 		Data.InventoryMaxSize = Data.InventorySize;
-		Do("enter Tree1", "GameController LootTheItem", "GameController LootTheItem Bottle");
+		Do("enter Tree1", "GameController LootTheItem");
+		Assert.NotNull(Find("Tree1"));
+		Assert.True(Game.btnLoot.activeSelf);
+		Do("GameController LootTheItem Bottle");
 		Assert.Equal(0, Count(ItemType.Wood));
 		Assert.Equal(2, Count(ItemType.Bottle));
 		Do("GameController LootTheItem Iron");
@@ -98,9 +101,12 @@ public class LootTests : Play
 		Load();
 		Do("GameController LootTheItem Wood", "enter Box", "GameController LootTheItem");
 		Data.counterGathered[(int)ItemType.Wood] = 4;
+		Data.counterGathered[(int)ItemType.Iron] = 2;
 		Do("BoxBackpack UpdateItemsCount");
-		Assert.Equal(4, Count(InventoryBackpackBox.Instance, ItemType.Wood));
+		Assert.Equal(new[] { 4, 2 }, new[] { Count(InventoryBackpackBox.Instance, ItemType.Wood), Count(InventoryBackpackBox.Instance, ItemType.Iron) });
 		Assert.Equal(1, Count(ItemType.Wood));
+		InventoryBackpackBox.Instance.UpdateItemCount(ItemType.Wood, -1);
+		Assert.Equal(3, Count(InventoryBackpackBox.Instance, ItemType.Wood));
 	}
 
 	[Fact]
@@ -117,12 +123,13 @@ public class LootTests : Play
 	{
 		Load();
 		Do("GameController LootTheItem Wood");
-		Frames(100);
+		Frames(75);
 		Do("GameController LootTheItem Stone");
-		Assert.Equal("You picked up a Wood\nYou picked up a Stone", Game.lootJournal.text.text.Replace("\r", "").Trim());
-		Frames(100);
-		Assert.Equal("You picked up a Stone", Game.lootJournal.text.text.Trim());
 		Frames(150);
+		Assert.Equal("You picked up a Wood\nYou picked up a Stone", Game.lootJournal.text.text.Replace("\r", "").Trim());
+		Frames(50);
+		Assert.Equal("You picked up a Stone", Game.lootJournal.text.text.Trim());
+		Frames(50);
 		Assert.False(Game.lootJournal.gameObject.activeSelf);
 	}
 

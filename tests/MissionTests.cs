@@ -88,5 +88,7 @@ public class MissionTests : Play
 		Transform boss = Find("BossHerbivore").transform;
 		Vector3 expected = new Vector3(boss.position.x * -0.54473686f - 88, boss.position.z * 0.54210526f + 43.5f, 0);
 		Assert.Equal(expected.ToString(), Find("BossMarker").transform.localPosition.ToString());
+		Assert.Equal(Find("BossMarkers").transform, Find("BossMarker").transform.parent);
+		Assert.Empty(EngineHost.Errors);
 	}
 }

@@ -368,7 +368,8 @@ LANRIDORFlurry.Instance.pSetEventStr ("Close Craft");
 	{
 		int count = PlayerPrefs.HasKey("item" + ((int)it)) ? PlayerPrefs.GetInt("item" + ((int)it)) : 0;
 
-		for(int i = 0; i < count; ++i)
+		// The starting fist, given before the save is loaded, stands for one saved fist.
+		for(int i = (it == ItemType.Fists ? 1 : 0); i < count; ++i)
 		{
 			
 					LootTheItem(it);
@@ -407,10 +408,9 @@ LANRIDORFlurry.Instance.pSetEventStr ("Close Craft");
 		if(existItem && canCook)
 		{
 			// Fried meat is added before raw meat is removed. If the inventory is full and fried
-			// meat is a new type, canloot is false, nothing is added, but the meat is still
-			// consumed.
+			// meat is a new type, canloot is false, nothing is added and the meat is kept.
 			LootTheItem(ItemType.FriedMeat);
-			ConsumeItem(ItemType.Meat);
+			if(canloot) ConsumeItem(ItemType.Meat);
 
 			weaponController.CloseInventory();
 			sndFry.Play();

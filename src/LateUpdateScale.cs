@@ -10,8 +10,8 @@ UnityEngine.UI.Scrollbar sb;
 		sb=GetComponent<UnityEngine.UI.Scrollbar>();
 	}
 	
-	// Update is called once per frame
-	void Update () {
+	// LateUpdate is called once per frame, after every Update
+	void LateUpdate () {
 		// Reset every frame, so anything that resizes the handle is overridden.
 		sb.size=0;
 		

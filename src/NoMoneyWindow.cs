@@ -46,6 +46,7 @@ public class NoMoneyWindow : MonoBehaviour
     {
         opened = true;
         priceValue = price;
+        priceText.text = price.ToString();
         panel.SetActive(true);
         if (GetComponent<Animation>())
             GetComponent<Animation>().Play();

@@ -1,8 +1,8 @@
 // Stand-in for the part of the Unity engine that runs a game: the small host-side API that Unity keeps
 // inside itself (build and load a scene, run a frame, deliver a trigger contact, press a key, quit),
-// and the life cycle it drives: Awake, OnEnable, Start, FixedUpdate, Update, OnDisable, OnDestroy,
-// the trigger messages, InvokeRepeating and coroutines. An exception in a callback is logged and the
-// loop goes on, as in Unity.
+// and the life cycle it drives: Awake, OnEnable, Start, FixedUpdate, Update, LateUpdate, OnDisable,
+// OnDestroy, the trigger messages, InvokeRepeating and coroutines. An exception in a callback is
+// logged and the loop goes on, as in Unity.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -91,6 +91,8 @@ namespace UnityEngine
 				Send(r.owner, r.method);
 			}
 			Resume(false);
+			foreach (MonoBehaviour b in all)
+				if (Running(b) && b.started) Send(b, "LateUpdate");
 			Resume(true);
 			keysDown.Clear();
 			EndOfAction();

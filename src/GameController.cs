@@ -142,7 +142,7 @@ public class GameController : MonoBehaviour {
 		get                                  	{
 			
 			if (_instance == null)						{
-				_instance = FindObjectOfType(typeof(GameController)) as GameController;
+				_instance = FindObjectOfType<GameController>();
 				if (_instance == null)      			{
 					
 					GameObject go = new GameObject("GameController");
@@ -446,7 +446,7 @@ LANRIDORFlurry.Instance.pSetEventStr ("Close Craft");
 			isBuild = true;
 			// Spawned one unit in front of the player at the point hit by the last downward
 			// raycast, so hitInfo must be filled before this call; CreateItem does that.
-			go = (GameObject)Instantiate (go, hitInfo.point + playerController.transform.forward, go.transform.rotation);
+			go = Instantiate (go, hitInfo.point + playerController.transform.forward, go.transform.rotation);
 			creator.UpdateObj2(go);
 		} else {
 			isBuild = false;
@@ -510,7 +510,7 @@ LANRIDORFlurry.Instance.pSetEventStr ("Close Craft");
 
 	public void CreateItem(ItemType type)
 	{
-		ItemStats i = ItemsSetup.Instance.itemsDictionary[type] as ItemStats;
+		ItemStats i = ItemsSetup.Instance.itemsDictionary[type];
 		
 			if(Physics.Raycast(playerController.transform.position, Vector3.down, out hitInfo))
 			{
@@ -764,7 +764,7 @@ playerData.counterGathered[(int)item.type]--;
 	public void Equip(ItemType type)
 	{
 		InventoryItem i = InventoryBackpack.Instance.itemsDictionary[type];
-		InventoryItem newItem = (InventoryItem)Instantiate(i);
+		InventoryItem newItem = Instantiate(i);
 		newItem.parentInventory = InventoryBackpack.Instance;
 		InventoryEquipped.Instance.AddItem(newItem);
 		

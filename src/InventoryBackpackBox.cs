@@ -61,7 +61,7 @@ public class InventoryBackpackBox : InventoryPanel {
     }
 	
 	public InventoryItem InstantiateItem(ItemType type) {
-        InventoryItem item = (Instantiate(itemPrefab) as GameObject).GetComponent<InventoryItem>();
+        InventoryItem item = Instantiate(itemPrefab).GetComponent<InventoryItem>();
         item.type = type;
 
         ItemStats stats = ItemsSetup.Instance.itemsDictionary[type];
@@ -95,7 +95,7 @@ public class InventoryBackpackBox : InventoryPanel {
 			// A new stack takes one backpack slot, counted before the item is built.
 			GameController.Instance.playerData.InventorySize += 1;
 			
-            item = (Instantiate(itemPrefab) as GameObject).GetComponent<InventoryItem>();
+            item = Instantiate(itemPrefab).GetComponent<InventoryItem>();
 			item.type = type;
 			ItemStats stats = ItemsSetup.Instance.itemsDictionary[type];
 			
@@ -140,7 +140,7 @@ public class InventoryBackpackBox : InventoryPanel {
 		} 
 		else 
 		{
-			item = (Instantiate(itemPrefab) as GameObject).GetComponent<InventoryItem>();
+			item = Instantiate(itemPrefab).GetComponent<InventoryItem>();
 			item.type = type;
 			ItemStats stats = ItemsSetup.Instance.itemsDictionary[type];
 			

@@ -78,7 +78,7 @@ public class InventoryPanel : MonoBehaviour {
 	/// A new stack made from the item prefab, with the item's name, icon and use.
 	/// </summary>
 	protected InventoryItem CreateItem (GameObject itemPrefab, ItemType type, int count) {
-		InventoryItem item = (Instantiate(itemPrefab) as GameObject).GetComponent<InventoryItem>();
+		InventoryItem item = Instantiate(itemPrefab).GetComponent<InventoryItem>();
 		ItemStats stats = ItemsSetup.Instance.itemsDictionary[type];
 		item.type = type;
 		item.count = count;

@@ -25,7 +25,7 @@ public class MapaCreatePoints : MonoBehaviour
 	public void CreatePoint(GameObject bot)
 	{
 			
-		GameObject prefObj = Instantiate(map) as GameObject;
+		GameObject prefObj = Instantiate(map);
 		Debug.Log("Boss Indicator");
 		prefObj.GetComponent<MapaBossPosition>().BotTrp = bot.transform;
 		prefObj.transform.parent=MissionController.Instance.Mapa;

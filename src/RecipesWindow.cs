@@ -57,7 +57,7 @@ public class RecipesWindow : MonoBehaviour {
 			  // Only recipes of the player's current list are shown.
 			  if (recipe.recList == GameController.Instance.playerData.recList)
 			  {
-				RecipeItem newRI = (Instantiate(recipeItemPrefab) as GameObject).GetComponent<RecipeItem>();
+				RecipeItem newRI = Instantiate(recipeItemPrefab).GetComponent<RecipeItem>();
 
 				newRI.craftingRecipe = recipe;
 				newRI.transform.SetParent(recipesGridTrf, false);
@@ -92,7 +92,7 @@ public class RecipesWindow : MonoBehaviour {
 			{
 			  if (recipe.recList.ToString() == recipetype)
 			  {
-				RecipeItem newRI = (Instantiate(recipeItemPrefab) as GameObject).GetComponent<RecipeItem>();
+				RecipeItem newRI = Instantiate(recipeItemPrefab).GetComponent<RecipeItem>();
 
 				newRI.craftingRecipe = recipe;
 				newRI.transform.SetParent(recipesGridTrf, false);

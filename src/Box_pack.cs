@@ -41,7 +41,7 @@ public class Box_pack : InventoryPanel {
 	/// <summary>
 	/// Removes the whole stack whatever its count.
 	/// </summary>
-	public void RemoveItem (ItemType type, bool a) {
+	public void RemoveItem (ItemType type, bool wholeStack) {
 		if (itemsDictionary.ContainsKey(type)) {
 			RemoveStack(type);
 		}

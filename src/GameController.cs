@@ -1008,7 +1008,7 @@ playerData.counterGathered[(int)item.type]--;
 		PlayerPrefs.SetInt("t", 1);
 		// The scene reload happens in Update after 0.7 s of unscaled time, so it still works while
 		// paused at timeScale 0.
-		cccrtb = true;
+		reloadPending = true;
 	}
 	
 	void ClearItem(ItemType it)
@@ -1093,12 +1093,9 @@ playerData.counterGathered[(int)item.type]--;
 		isAttack = true;
 	}
 	
-	float cccrt;
-	bool cccrtb;
+	float reloadTimer;
+	bool reloadPending;
 	
-	private GameObject go;
-	private float ktk;
-	private float ktk2;
 
 	void FixedUpdate () {
 		playerData.UpdateStats();
@@ -1134,15 +1131,15 @@ playerData.counterGathered[(int)item.type]--;
 		}
 		AgreessionControl();
 		
-		if(cccrtb)
+		if(reloadPending)
 		{
 		
-					cccrt += Time.unscaledDeltaTime;
-					if(cccrt > 0.7f)
+					reloadTimer += Time.unscaledDeltaTime;
+					if(reloadTimer > 0.7f)
 					{
 						Application.LoadLevel ("game");
 						Time.timeScale = 1;
-						cccrtb = false;
+						reloadPending = false;
 					}
 		}
 	}

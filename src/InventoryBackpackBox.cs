@@ -52,7 +52,7 @@ public class InventoryBackpackBox : InventoryPanel {
 	/// <summary>
 	/// Removes the whole stack whatever its count.
 	/// </summary>
-	public void RemoveItem (ItemType type, bool a) {
+	public void RemoveItem (ItemType type, bool wholeStack) {
 		if (itemsDictionary.ContainsKey(type)) {
             InventoryItem item = itemsDictionary[type];
 			itemsDictionary.Remove(type);
@@ -127,7 +127,7 @@ public class InventoryBackpackBox : InventoryPanel {
     /// Sets the count outright rather than adding, and always creates a new entry without checking
     /// backpack space.
     /// </summary>
-    public void UpdateItemCount(ItemType type, int count, bool a)
+    public void UpdateItemCount(ItemType type, int count, bool setCount)
      {
 		InventoryItem item;
 		if (itemsDictionary.ContainsKey(type)) {

@@ -86,33 +86,33 @@ public class MissionCheck : MonoBehaviour
         // One slot per spawn point in total. For example, pointCount {3, 4} gives 7 slots.
         spawnsFree = new bool[countOfPoints];
 
-        int pointIndex = 0;
-        int pointIndex2 = 0;
-        int cc = 0;
+        int groupIndex = 0;
+        int spawnPointIndex = 0;
+        int pointInGroup = 0;
         while (countOfMissions<encountersNeed)
         {
             // Random.Range(0, 100) returns 0..99, so 49 of the 100 values pass, just under even
             // odds.
             if (Random.Range(0,100) > 50)
             {
-                spawnobjects[pointIndex].transform.position = spawnPoints[pointIndex2].transform.position;
-                pointIndex++;
+                spawnobjects[groupIndex].transform.position = spawnPoints[spawnPointIndex].transform.position;
+                groupIndex++;
                 countOfMissions++;
-                pointIndex2=pointIndex2-cc;
-                pointIndex2 = pointIndex2 + pointCount[pointIndex - 1] - 1;
-                cc=-1;
+                spawnPointIndex=spawnPointIndex-pointInGroup;
+                spawnPointIndex = spawnPointIndex + pointCount[groupIndex - 1] - 1;
+                pointInGroup=-1;
             }
-            else if (cc == pointCount[pointIndex] - 1)
+            else if (pointInGroup == pointCount[groupIndex] - 1)
             {
-                spawnobjects[pointIndex].transform.position = spawnPoints[pointIndex2].transform.position;
-                pointIndex++;
+                spawnobjects[groupIndex].transform.position = spawnPoints[spawnPointIndex].transform.position;
+                groupIndex++;
                 countOfMissions++;
-                pointIndex2 = pointIndex2 - cc;
-                pointIndex2 = pointIndex2 + pointCount[pointIndex - 1] - 1;
-                cc = -1;
+                spawnPointIndex = spawnPointIndex - pointInGroup;
+                spawnPointIndex = spawnPointIndex + pointCount[groupIndex - 1] - 1;
+                pointInGroup = -1;
             }
-            cc++;
-            pointIndex2++;
+            pointInGroup++;
+            spawnPointIndex++;
         }
     }
 

@@ -355,11 +355,11 @@ public class PlayerData : MonoBehaviour
 
     public void UpdateWeaponBullet()
     {
-        int tmp1 = wc.weapons[numberofweapon].bulletsInMag;
+        int bulletsInMag = wc.weapons[numberofweapon].bulletsInMag;
         // Reserve ammo is magazines times magazine size; for example, 3 × 30 shows "x / 90".
         // numberofweapon must be a valid index.
-        int tmp2 = wc.weapons[numberofweapon].bulletsMag * wc.weapons[numberofweapon].bulletsMagSize;
-        WeaponStats.text = tmp1.ToString() + " / " + tmp2.ToString();
+        int bulletsInReserve = wc.weapons[numberofweapon].bulletsMag * wc.weapons[numberofweapon].bulletsMagSize;
+        WeaponStats.text = bulletsInMag.ToString() + " / " + bulletsInReserve.ToString();
     }
 
     public void ChangeFulness(float amount)

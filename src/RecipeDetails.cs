@@ -77,17 +77,17 @@ public class RecipeDetails : MonoBehaviour {
     /// </summary>
     public bool CheckCanCraft()
     {
-        bool b = true;
+        bool canCraft = true;
         if (GameController.Instance.playerData.InventorySize < GameController.Instance.playerData.InventoryMaxSize)
         {
-            b = true;
+            canCraft = true;
         }
         else
         {
-            b = false;
+            canCraft = false;
             if (InventoryBackpack.Instance.itemsDictionary.ContainsKey(recipe.result))
             {
-                b = true;
+                canCraft = true;
             }
         }
 
@@ -97,10 +97,10 @@ public class RecipeDetails : MonoBehaviour {
         {
             if (i >= ingredients.Length || !ingredients[i].isEnough)
             {
-                b = false;
+                canCraft = false;
                 break;
             }
         }
-        return b;
+        return canCraft;
     }
 }

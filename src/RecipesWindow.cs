@@ -118,29 +118,26 @@ public class RecipesWindow : MonoBehaviour {
 	/// </summary>
 	public void UpdateAvailability () {
 		for (int i = 0; i < recipeItems.Count; i++) {
-			bool b = true;
-			foreach (CraftingIngredient cing in recipeItems[i].craftingRecipe.ingredients) {
-				if (InventoryBackpack.Instance.itemsDictionary.ContainsKey(cing.type))
+			bool available = true;
+			foreach (CraftingIngredient ingredient in recipeItems[i].craftingRecipe.ingredients) {
+				if (InventoryBackpack.Instance.itemsDictionary.ContainsKey(ingredient.type))
 				{
-				    if (cing.count > InventoryBackpack.Instance.itemsDictionary[cing.type].count) 
+				    if (ingredient.count > InventoryBackpack.Instance.itemsDictionary[ingredient.type].count) 
 					{
-					  b=false;
+					  available=false;
 					  break;
 				    }
 				}
 				else
 				{
-				   b=false;
+				   available=false;
 				   break;
 				}
 			}
 			
 			ColorBlock cb = recipeItems[i].button.colors;
 			
-			Image im = recipeItems[i].GetComponent<Image>();
-			Sprite sp = im.sprite;
-			
-			if (!b) {
+			if (!available) {
 			   cb.normalColor = inactiveColor;
 			   cb.highlightedColor = cb.normalColor;
 			}

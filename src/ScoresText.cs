@@ -15,10 +15,10 @@ public class ScoresText : MonoBehaviour
 
     void Update()
     {
-        UpdSc();
+        UpdateScores();
     }
 
-    public void UpdSc()
+    public void UpdateScores()
     {
         txt.text = GameController.Instance.scores.ToString();
     }

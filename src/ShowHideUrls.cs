@@ -7,7 +7,7 @@ public class ShowHideUrls : MonoBehaviour
     public GameObject btn2;
 
 
-    bool b = false;
+    bool anyMenuShown = false;
 
     /// <summary>
     /// Both buttons show while any menu object is active and hide otherwise, including when menu is
@@ -15,13 +15,13 @@ public class ShowHideUrls : MonoBehaviour
     /// </summary>
     void Update()
     {
-        b = false;
-        foreach (GameObject a in menu)
+        anyMenuShown = false;
+        foreach (GameObject menuObject in menu)
         {
-            if (a.activeSelf)
-                b = true;
+            if (menuObject.activeSelf)
+                anyMenuShown = true;
         }
-        if (b)
+        if (anyMenuShown)
         {
             if (!btn1.activeSelf)
                 btn1.SetActive(true);

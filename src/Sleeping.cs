@@ -12,8 +12,8 @@ public class Sleeping : MonoBehaviour
     public Image faderBlack2;
 
     public float timer;
-    bool b = false;
-    float x;
+    bool restPending = false;
+    float brightness;
 
     /// <summary>
     /// These values from GameController overwrite anything assigned in the inspector.
@@ -35,7 +35,7 @@ public class Sleeping : MonoBehaviour
         textSleeping.SetActive(true);
         GameController.Instance.HideJOY();
         GameController.Instance.btnSleep.SetActive(false);
-        b = true;
+        restPending = true;
     }
 
     private void OnTriggerEnter(Collider col)
@@ -63,31 +63,31 @@ public class Sleeping : MonoBehaviour
         {
             timer -= Time.deltaTime;
             // Fade curve: clear from 6 to 5 s, fading to black from 5 to 4, black from 4 to 2,
-            // fading back from 2 to 1, then clear. For example, timer 4.5 gives x 0.5 and alpha
-            // 0.5.
-            x = Mathf.Abs(timer - 3) - 1;
-            if (x > 1)
+            // fading back from 2 to 1, then clear. For example, timer 4.5 gives brightness 0.5 and
+            // alpha 0.5.
+            brightness = Mathf.Abs(timer - 3) - 1;
+            if (brightness > 1)
             {
                 
-                x = 1;
+                brightness = 1;
             }
-            else if (x < 0)
+            else if (brightness < 0)
             {
                 
-                x = 0;
-                // b limits the effects to the first black frame, so time is added only once per
-                // sleep.
-                if (b)
+                brightness = 0;
+                // restPending limits the effects to the first black frame, so time is added only once
+                // per sleep.
+                if (restPending)
                 {
                     daynight.AddTime(0.3f);
                     // The bars show these values only once UpdateHealth and UpdateEnergy next run.
                     GameController.Instance.playerData.healthCurrent = GameController.Instance.playerData.healthMax;
                     GameController.Instance.playerData.energyCurrent = GameController.Instance.playerData.energyMax;
-                    b = false;
+                    restPending = false;
                 }
             }
-            faderBlack1.color = new Color(0, 0, 0, 1 - x);
-            faderBlack2.color = new Color(0, 0, 0, 1 - x);
+            faderBlack1.color = new Color(0, 0, 0, 1 - brightness);
+            faderBlack2.color = new Color(0, 0, 0, 1 - brightness);
             if (timer <= 0)
             {
                 timer = 0;

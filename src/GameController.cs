@@ -281,7 +281,7 @@ LANRIDORFlurry.Instance.pSetEventStr ("Close Craft");
 				// height.
 				Vector3 newPos = new Vector3(PlayerPrefs.GetInt("PPX"),PlayerPrefs.GetInt("PPY") + 1,PlayerPrefs.GetInt("PPZ"));
 				Vector3 newRot = new Vector3(PlayerPrefs.GetInt("PRX"),PlayerPrefs.GetInt("PRY"),PlayerPrefs.GetInt("PRZ"));
-				GameObject.Find("FPSController").transform.position = newPos + new Vector3(0f,1f,0f);
+				GameObject.Find("FPSController").transform.position = newPos + Vector3.up;
 				GameObject.Find("FPSController").transform.rotation = Quaternion.Euler(newRot);
 			}
 		
@@ -460,8 +460,8 @@ LANRIDORFlurry.Instance.pSetEventStr ("Close Craft");
 			if(type >= 0)
 			{
 			creator.obj = go;
-			btnCreator.transform.localScale = new Vector3(1,1,1);
-			Slider.transform.localScale = new Vector3(1,1,1);
+			btnCreator.transform.localScale = Vector3.one;
+			Slider.transform.localScale = Vector3.one;
 			creator.objtype = it;
 			}
 		}
@@ -514,7 +514,7 @@ LANRIDORFlurry.Instance.pSetEventStr ("Close Craft");
 		
 			if(Physics.Raycast(playerController.transform.position, Vector3.down, out hitInfo))
 			{
-			CreateObject (i.type, i.prefab, i.prefab.transform.rotation, new Vector3(0,0f,0),true, 1);	
+			CreateObject (i.type, i.prefab, i.prefab.transform.rotation, Vector3.zero,true, 1);	
 			}
 	}
 	RaycastHit hitInfo;

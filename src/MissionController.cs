@@ -124,7 +124,7 @@ public class MissionController : MonoBehaviour
 
         if (predator)
         {
-            g = Instantiate(botBossPredator, spawnPoints[point].transform.position + new Vector3(0, 1, 0), 
+            g = Instantiate(botBossPredator, spawnPoints[point].transform.position + Vector3.up, 
                 Quaternion.Euler(new Vector3(0, Random.Range(0,359), 0)));
             // A predator boss is registered as a map point. A herbivore boss gets its own map
             // object that follows its transform.
@@ -138,7 +138,7 @@ public class MissionController : MonoBehaviour
         }
         else
         {
-            g = Instantiate(botBossHerbivory, spawnPoints[point].transform.position + new Vector3(0, 1, 0), Quaternion.Euler(new Vector3(0, Random.Range(0, 359), 0))); //спавнишь
+            g = Instantiate(botBossHerbivory, spawnPoints[point].transform.position + Vector3.up, Quaternion.Euler(new Vector3(0, Random.Range(0, 359), 0))); //спавнишь
             GameObject map1 = Instantiate(map);
             map1.GetComponent<MapaBossPosition>().BotTrp = g.transform;
             map1.transform.parent = Mapa;
